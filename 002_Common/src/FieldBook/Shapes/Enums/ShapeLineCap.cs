@@ -1,0 +1,12 @@
+namespace Common.FieldBook.Shapes.Enums
+{
+    public enum ShapeLineCap
+    {
+        /// <summary>
+        /// End style for open line ends.
+        /// </summary>
+        Butt,
+        Round,
+        Square,
+    }
+}

@@ -1,0 +1,49 @@
+using System;
+using System.Drawing;
+using System.IO;
+
+namespace Core.PhotoLedger
+{
+    public class PhotoImageService : IPhotoImageService
+    {
+        public void Delete(string filePath) => File.Delete(filePath);
+
+        /// <summary>
+        /// Writes a scaled copy to destPath and returns true only when one was written; false means
+        /// the caller should use the original file.
+        /// </summary>
+        public bool Resize(string filePath, string destPath, float width, float height, ResizingCondition cond)
+        {
+            using var image = Image.FromFile(filePath);
+            var (newWidth, newHeight) = getResizingSize(image, width, height, cond);
+
+            // The width test runs only when AllowSizeIncreased is not set; AspectFixed alone never
+            // enlarges the image anyway.
+            if (!cond.HasFlag(ResizingCondition.AllowSizeIncreased) && image.Width < newWidth) return false;
+            // Skips writing when the result equals the requested box exactly.
+            if (newWidth == width && newHeight == height) return false;
+
+            var newImage = new Bitmap(image, (int)newWidth, (int)newHeight);
+            newImage.Save(destPath);
+
+            return true;
+
+            (float newWidth, float newHeight) getResizingSize(Image image, float width, float height, ResizingCondition cond)
+            {
+                // Only the plain AspectFixed value scales, so a combined flag value keeps the
+                // original size.
+                if (cond == ResizingCondition.AspectFixed)
+                {
+                    if (width < image.Width || height < image.Height)
+                    {
+                        // Fits the image inside the box, e.g. 4000x3000 into 800x800 gives ratio
+                        // 0.2 and 800x600.
+                        var ratio = Math.Min((float)width / image.Width, (float)height / image.Height);
+                        return (ratio * image.Width, ratio * image.Height);
+                    }
+                }
+                return (image.Width, image.Height);
+            }
+        }
+    }
+}

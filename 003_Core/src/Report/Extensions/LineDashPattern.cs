@@ -1,0 +1,30 @@
+using Common.FieldBook.Shapes.Enums;
+using NetOffice.OfficeApi.Enums;
+
+namespace Core.Report.Extensions
+{
+    /// <summary>
+    /// Maps field-book dash patterns to Office line dash styles.
+    /// </summary>
+    public static class LineDashPattern
+    {
+        public static MsoLineDashStyle ToVbaLineDashStyle(this Common.FieldBook.Shapes.Enums.LineDashPattern lineDashPattern)
+        {
+            switch (lineDashPattern)
+            {
+                case Common.FieldBook.Shapes.Enums.LineDashPattern.Solid:
+                    return MsoLineDashStyle.msoLineSolid;
+                case Common.FieldBook.Shapes.Enums.LineDashPattern.Dash:
+                    return MsoLineDashStyle.msoLineDash;
+                case Common.FieldBook.Shapes.Enums.LineDashPattern.DotLine:
+                    // The dotted line becomes square dots.
+                    return MsoLineDashStyle.msoLineSquareDot;
+                case Common.FieldBook.Shapes.Enums.LineDashPattern.DashDot:
+                    return MsoLineDashStyle.msoLineDashDot;
+                // Unlisted patterns are drawn solid.
+                default:
+                    return MsoLineDashStyle.msoLineSolid;
+            }
+        }
+    }
+}

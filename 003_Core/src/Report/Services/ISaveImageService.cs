@@ -1,0 +1,12 @@
+using Common.Logger;
+
+namespace Core.Report.Services
+{
+    interface ISaveImageService
+    {
+        /// <summary>
+        /// Writes the given bytes to filePath as a PNG image.
+        /// </summary>
+        void SaveAsPng(string filePath, byte[] bytes);
+    }
+}

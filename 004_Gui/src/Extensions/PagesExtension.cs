@@ -1,0 +1,27 @@
+using Core.Report.Models;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Gui.Extensions
+{
+	static class PagesExtension
+	{
+		/// <summary>
+		/// Collects layer names that are (or, with false, are not) conversion targets across pages,
+		/// without duplicates.
+		/// </summary>
+		public static IEnumerable<string> GetLayerNames(this IEnumerable<Page> pages, bool isConvertTarget = true)
+		{
+			var layerNameList = new List<string>();
+
+			foreach (var p in pages)
+			{
+				var targets = p.ConvertLayerIds;
+				var names = p.Canvas.Layers.Where(page => targets.Contains(page.Id) == isConvertTarget).Select(p => p.Name);
+				layerNameList.AddRange(names);
+			}
+			return layerNameList.Distinct();
+		}
+	}
+}
