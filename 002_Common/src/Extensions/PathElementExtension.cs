@@ -56,19 +56,19 @@ namespace Common.Extensions
             {
                 switch (elem.Type)
                 {
-                    case Utilities.PathElement.PathType.MoveToPoint:
+                    case Utilities.PathElement.PathType.Move:
                         result.Add(elem.Points[0]);
                         break;
-                    case Utilities.PathElement.PathType.AddLineToPoint:
+                    case Utilities.PathElement.PathType.Line:
                         result.Add(elem.Points[0]);
                         break;
-                    case Utilities.PathElement.PathType.AddQuadCurveToPoint:
+                    case Utilities.PathElement.PathType.QuadraticCurve:
                         result.Add(elem.Points[0]);
                         // Quad curves carry their control point second, so skipping it keeps only
                         // on-path points.
                         if(!withoutControlPoints) result.Add(elem.Points[1]);
                         break;
-                    case Utilities.PathElement.PathType.AddCurveToPoint:
+                    case Utilities.PathElement.PathType.BezierCurve:
                         result.Add(elem.Points[0]);
                         if (!withoutControlPoints)
                         {
@@ -101,7 +101,7 @@ namespace Common.Extensions
                 return false;
 
             var list = elements.Select(el => el.Type);
-            return list.Contains(Utilities.PathElement.PathType.MoveToPoint) && list.Contains(Utilities.PathElement.PathType.AddLineToPoint);
+            return list.Contains(Utilities.PathElement.PathType.Move) && list.Contains(Utilities.PathElement.PathType.Line);
         }
 
         /// <summary>

@@ -14,19 +14,19 @@ namespace Common.Extensions
         {
             var result = new List<Utilities.PathElement>();
             // points[0] is read before the null check, so null or empty input throws here.
-            result.Add(new Utilities.PathElement(Utilities.PathElement.PathType.MoveToPoint, points[0]));
+            result.Add(new Utilities.PathElement(Utilities.PathElement.PathType.Move, points[0]));
             if (points == null || 3 > points.Count)
             {
                 // With fewer than three points it draws plain straight lines.
                 for (var i = 1; i < points.Count; i++)
-                    result.Add(new Utilities.PathElement(Utilities.PathElement.PathType.AddLineToPoint, points[i]));
+                    result.Add(new Utilities.PathElement(Utilities.PathElement.PathType.Line, points[i]));
 
                 return result.ToArray();
             }
 
             // First segment runs straight to the midpoint of the first two points, where the first
             // curve starts.
-            result.Add(new Utilities.PathElement(Utilities.PathElement.PathType.AddLineToPoint, points[1].Middle(points[0])));
+            result.Add(new Utilities.PathElement(Utilities.PathElement.PathType.Line, points[1].Middle(points[0])));
             for (var i = 2; i < points.Count; i++)
             {
                 var origin = points[i - 2];
@@ -34,10 +34,10 @@ namespace Common.Extensions
                 var end = points[i];
                 var start = origin.Middle(control);
                 var tail = control.Middle(end);
-                result.Add(new Utilities.PathElement(Utilities.PathElement.PathType.AddQuadCurveToPoint, tail, control));
+                result.Add(new Utilities.PathElement(Utilities.PathElement.PathType.QuadraticCurve, tail, control));
             }
 
-            result.Add(new Utilities.PathElement(Utilities.PathElement.PathType.AddLineToPoint, points.Last()));
+            result.Add(new Utilities.PathElement(Utilities.PathElement.PathType.Line, points.Last()));
             return result.ToArray();
         }
 
@@ -47,7 +47,7 @@ namespace Common.Extensions
             if (points.Count < 5) return ToQuadraticBezier(points);
 
             var result = new List<Utilities.PathElement>();
-            result.Add(new Utilities.PathElement(Utilities.PathElement.PathType.MoveToPoint, points[0]));
+            result.Add(new Utilities.PathElement(Utilities.PathElement.PathType.Move, points[0]));
             var chunk = new List<Utilities.Point>();
             for (var i = 1; i < points.Count; i++)
             {
@@ -57,7 +57,7 @@ namespace Common.Extensions
                     // Chunk[3] is replaced by the midpoint of chunk[2] and chunk[4] so consecutive
                     // segments join there.
                     chunk[3] = chunk[2].Middle(chunk[4]);
-                    result.Add(new Utilities.PathElement(Utilities.PathElement.PathType.AddQuadCurveToPoint, chunk[3], chunk[1], chunk[2]));
+                    result.Add(new Utilities.PathElement(Utilities.PathElement.PathType.BezierCurve, chunk[3], chunk[1], chunk[2]));
                     // The joining midpoint and the last point start the next chunk, so each later
                     // segment uses three new points.
                     chunk = new List<Utilities.Point> { chunk[3], chunk[4] };
@@ -67,7 +67,7 @@ namespace Common.Extensions
             // Points left over after the last full chunk are drawn as straight lines.
             foreach (var p in chunk)
             {
-                result.Add(new Utilities.PathElement(Utilities.PathElement.PathType.AddLineToPoint, p));
+                result.Add(new Utilities.PathElement(Utilities.PathElement.PathType.Line, p));
             }
 
             return result.ToArray();
