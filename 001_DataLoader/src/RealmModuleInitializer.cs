@@ -8,6 +8,7 @@ namespace DataLoader
         /// Preserve keeps the linker from removing this method.
         /// </summary>
         [Preserve]
+        [System.Runtime.CompilerServices.ModuleInitializer]
         public static void Initialize()
         {
             // Registers these classes as the default Realm schema. It must run before the first

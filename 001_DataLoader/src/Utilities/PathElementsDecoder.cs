@@ -34,7 +34,7 @@ namespace DataLoader.Utilities
                     {
                         reader.ReadByte(); // pathには1byteの逆さみたいな謎データが入っています。
                         pathElement = new PathElement(
-                            PathElement.PathType.MOVE_TO,
+                            PathElement.PathType.Move,
                             new Point[] {
                                 ReadPoint(reader) + offset
                             }
@@ -44,7 +44,7 @@ namespace DataLoader.Utilities
                     {
                         reader.ReadByte();
                         pathElement = new PathElement(
-                            PathElement.PathType.LINE_TO,
+                            PathElement.PathType.Line,
                             new Point[] {
                                 ReadPoint(reader) + offset
                             }
@@ -54,7 +54,7 @@ namespace DataLoader.Utilities
                     {
                         reader.ReadByte();
                         pathElement = new PathElement(
-                            PathElement.PathType.QUADRATIC_BEZIER_TO,
+                            PathElement.PathType.QuadraticCurve,
                             new Point[] {
                                 ReadPoint(reader) + offset,
                                 ReadPoint(reader) + offset,
@@ -65,7 +65,7 @@ namespace DataLoader.Utilities
                     {
                         reader.ReadByte();
                         pathElement = new PathElement(
-                            PathElement.PathType.CUBIC_BEZIER_TO,
+                            PathElement.PathType.BezierCurve,
                             new Point[] {
                                 ReadPoint(reader) + offset,
                                 ReadPoint(reader) + offset,
@@ -76,14 +76,14 @@ namespace DataLoader.Utilities
                     else if (hex == "c1")
                     {
                         reader.ReadByte();
-                        pathElement = new PathElement(PathElement.PathType.CLOSE);
+                        pathElement = new PathElement(PathElement.PathType.Complete);
                     }
                     else
                     {
-                        // An unknown tag is also read as CLOSE, after skipping one byte, with no
+                        // An unknown tag is also read as Complete, after skipping one byte, with no
                         // points.
                         reader.ReadByte();
-                        pathElement = new PathElement(PathElement.PathType.CLOSE);
+                        pathElement = new PathElement(PathElement.PathType.Complete);
                     }
 
                     if (pathElement != null)

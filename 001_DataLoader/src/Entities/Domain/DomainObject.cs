@@ -1,6 +1,4 @@
 using Common.FieldBook.Issues;
-using Common.FieldBook.Sets;
-using DataLoader.Entities.Shapes.Extensions;
 using Realms;
 using System;
 using System.Collections.Generic;

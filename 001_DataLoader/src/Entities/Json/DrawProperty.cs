@@ -49,19 +49,19 @@ namespace DataLoader.Entities.Json
             }
             else if (FillMode.Fill != null)
             {
-                fillMode.Pattern = Common.FieldBook.Shapes.Enums.FillMode.FillPattern.Fill;
+                fillMode.Pattern = Common.FieldBook.Shapes.Enums.FillMode.FillPattern.Solid;
                 fillMode.FillColor = FillMode.Fill.Color.ToCommonColor();
             }
             else if (FillMode.Shade != null)
             {
-                fillMode.Pattern = Common.FieldBook.Shapes.Enums.FillMode.FillPattern.Shade;
+                fillMode.Pattern = Common.FieldBook.Shapes.Enums.FillMode.FillPattern.InwardDiagonal;
                 fillMode.FillColor = FillMode.Shade.Color.ToCommonColor();
                 // Only shade patterns carry a line width. None and Fill keep the default.
                 fillMode.LineWidth = FillMode.Shade.LineWidth;
             }
             else if (FillMode.ReverseShade != null)
             {
-                fillMode.Pattern = Common.FieldBook.Shapes.Enums.FillMode.FillPattern.ReverseShade;
+                fillMode.Pattern = Common.FieldBook.Shapes.Enums.FillMode.FillPattern.HorizontalStripe;
                 fillMode.FillColor = FillMode.ReverseShade.Color.ToCommonColor();
                 fillMode.LineWidth = FillMode.ReverseShade.LineWidth;
             }
@@ -85,7 +85,7 @@ namespace DataLoader.Entities.Json
             }
             else if (LineDashPattern.DashedDotted != null)
             {
-                lineDashPattern = Common.FieldBook.Shapes.Enums.LineDashPattern.DashedDotted;
+                lineDashPattern = Common.FieldBook.Shapes.Enums.LineDashPattern.DashDotted;
             }
             else
             {
@@ -100,7 +100,7 @@ namespace DataLoader.Entities.Json
                 fillMode: fillMode,
                 lineDashPattern: lineDashPattern,
                 arrowHeadStyle: ArrowHeadStyle.None,
-                arrowHeadWidth: ArrowHeadWidth.NormalWidthForArrow
+                arrowHeadWidth: ArrowHeadWidth.Medium
            );
         }
     }

@@ -98,7 +98,7 @@ namespace DataLoader.Entities.Shapes
             {
                 // StrokeColor, LineCap, LineDashPattern and FillMode must all be non-null. The !
                 // operator only silences the compiler and checks nothing at run time.
-                return new DataLoader.Entities.Json.DrawProperty
+                return new global::DataLoader.Entities.Json.DrawProperty
                 {
                     StrokeColor = StrokeColor!.JsonDeserialize<Json.Color>(),
                     LineWidth = LineWidth,

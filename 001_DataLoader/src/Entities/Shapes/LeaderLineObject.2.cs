@@ -12,7 +12,7 @@ using DataLoader.Entities.Domain;
 
 namespace DataLoader.Entities.Shapes
 {
-    public class LeaderLineObject : RealmObject
+    public partial class LeaderLineObject : RealmObject
     {
         [MapTo("id")]
         [Preserve]
@@ -32,11 +32,11 @@ namespace DataLoader.Entities.Shapes
         /// </summary>
         public (IShape LeaderLine, TextShape Text) ToShape(IDomainOption option)
         {
-            var converter = new CAShapeConverterFactory().GetConverter(ShapeType.CALayer);
+            var converter = new CAShapeConverterFactory().GetConverter(ShapeType.leaderLine);
             // First throws if the conversion yields no shape; only the first converted shape
             // becomes the arrow.
             var arrowShape = converter.Convert(LineObject, new DomainOption(null)).First() as Shape;
-            arrowShape.DrawProperty.EndArrowheadStyle = ArrowHeadStyle.Wing;
+            arrowShape.DrawProperty.EndArrowheadStyle = ArrowHeadStyle.Open;
             arrowShape.DrawProperty.EndArrowheadWidth = ArrowHeadWidth.Wide;
 
             var lineDrawProperty = arrowShape.DrawProperty;
@@ -48,7 +48,7 @@ namespace DataLoader.Entities.Shapes
                                                   lineDrawProperty.FillMode,
                                                   lineDrawProperty.LineDashPattern,
                                                   ArrowHeadStyle.None,
-                                                  ArrowHeadWidth.None);
+                                                  ArrowHeadWidth.Narrow);
             // Copying the path elements gives the outline its own list; the shared origin makes it
             // trace the arrow's path.
             var lineShape = new Shape(lineId: Guid.NewGuid().ToString("N"),
@@ -60,7 +60,7 @@ namespace DataLoader.Entities.Shapes
             // The outline is listed before the arrow so it sits behind it.
             var group = new GroupedShape(groupId: Guid.NewGuid().ToString("N"),
                                          shapes: new List<IShape>() { lineShape, arrowShape }.AsReadOnly());
-            DataLoader.Entities.Shapes.TextShapeObject obj = TextShapeObject;
+            global::DataLoader.Entities.Shapes.TextShapeObject obj = TextShapeObject;
             var textShape = obj.ToShape();
             textShape.Move(arrowShape.Origin);
             return (group, textShape);

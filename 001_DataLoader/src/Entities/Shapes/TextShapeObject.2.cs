@@ -9,22 +9,13 @@ using Realms;
 
 namespace DataLoader.Entities.Shapes
 {
-    public class TextShapeObject : RealmObject
+    public partial class TextShapeObject : RealmObject
     {
-        [MapTo("versionId")]
-        public string VersionId { get; set; }
-        
-        [MapTo("shapeId")]
-        public string ShapeId { get; set; }
-        
         [MapTo("text")]
         public string Text { get; set; }
         
         [MapTo("bounds")]
         public string Bounds { get; set; }
-        
-        [MapTo("transform")]
-        public string Transform { get; set; }
         
         [MapTo("font")]
         public string Font { get; set; }

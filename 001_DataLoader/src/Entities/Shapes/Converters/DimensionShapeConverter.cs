@@ -67,13 +67,13 @@ namespace DataLoader.Entities.Shapes.Converters
                 dp.LineWidth,
                 dp.LineCap,
                 fillMode,
-                LineDashPattern.Solid,
+                LineDashPattern.None,
                 ArrowHeadStyle.None,
-                ArrowHeadWidth.Middle
+                ArrowHeadWidth.Medium
             );
             // A fresh GUID per circle means ids change on every conversion and never match the
             // parent shape id.
-            return new Common.FieldBook.Shapes.Shape(Guid.NewGuid().ToString("N"), elements.ToArray(), newDp, position, ShapeType.Circle, new List<Photo>());
+            return new Common.FieldBook.Shapes.Shape(Guid.NewGuid().ToString("N"), elements.ToArray(), newDp, position, ShapeType.CircleShape, new List<Photo>());
         }
     }
 }
