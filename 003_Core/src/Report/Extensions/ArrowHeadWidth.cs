@@ -8,8 +8,7 @@ namespace Core.Report.Extensions
     internal static class ArrowHeadWidth
     {
         /// <summary>
-        /// Normal and Standard break out of the switch and, like any unlisted value, end at the
-        /// medium width below.
+        /// Any unlisted value ends at the medium width below.
         /// </summary>
         internal static MsoArrowheadWidth ToVbaWidth(this Common.FieldBook.Shapes.Enums.ArrowHeadWidth width)
         {
@@ -17,10 +16,6 @@ namespace Core.Report.Extensions
             {
                 case Common.FieldBook.Shapes.Enums.ArrowHeadWidth.Mixed:
                     return MsoArrowheadWidth.msoArrowheadWidthMixed;
-                case Common.FieldBook.Shapes.Enums.ArrowHeadWidth.Normal:
-                    break;
-                case Common.FieldBook.Shapes.Enums.ArrowHeadWidth.Standard:
-                    break;
                 case Common.FieldBook.Shapes.Enums.ArrowHeadWidth.Narrow:
                     return MsoArrowheadWidth.msoArrowheadNarrow;
                 case Common.FieldBook.Shapes.Enums.ArrowHeadWidth.Medium:

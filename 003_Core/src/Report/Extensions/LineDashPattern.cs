@@ -12,14 +12,14 @@ namespace Core.Report.Extensions
         {
             switch (lineDashPattern)
             {
-                case Common.FieldBook.Shapes.Enums.LineDashPattern.Solid:
+                case Common.FieldBook.Shapes.Enums.LineDashPattern.None:
                     return MsoLineDashStyle.msoLineSolid;
-                case Common.FieldBook.Shapes.Enums.LineDashPattern.Dash:
+                case Common.FieldBook.Shapes.Enums.LineDashPattern.Broken:
                     return MsoLineDashStyle.msoLineDash;
-                case Common.FieldBook.Shapes.Enums.LineDashPattern.DotLine:
+                case Common.FieldBook.Shapes.Enums.LineDashPattern.Dotted:
                     // The dotted line becomes square dots.
                     return MsoLineDashStyle.msoLineSquareDot;
-                case Common.FieldBook.Shapes.Enums.LineDashPattern.DashDot:
+                case Common.FieldBook.Shapes.Enums.LineDashPattern.DashDotted:
                     return MsoLineDashStyle.msoLineDashDot;
                 // Unlisted patterns are drawn solid.
                 default:

@@ -12,16 +12,16 @@ namespace Core.Report.Extensions
         {
             switch (alignment)
             {
-                case TextAlignment.Left:
-                    return WdParagraphAlignment.wdAlignParagraphCenter;
-
-                case TextAlignment.Center:
+                case TextAlignment.left:
                     return WdParagraphAlignment.wdAlignParagraphLeft;
 
-                case TextAlignment.Right:
+                case TextAlignment.center:
+                    return WdParagraphAlignment.wdAlignParagraphCenter;
+
+                case TextAlignment.right:
                     return WdParagraphAlignment.wdAlignParagraphRight;
 
-                case TextAlignment.Justify:
+                case TextAlignment.justified:
                     return WdParagraphAlignment.wdAlignParagraphLeft;
 
                 // Values outside the listed ones become justified.

@@ -12,11 +12,11 @@ namespace Core.Report.Extensions
         {
             switch (textFont)
             {
-                case TextFont.Ming:
-                case TextFont.MingBold:
+                case TextFont.serif:
+                case TextFont.serifBold:
                     return "ＭＳ 明朝";
-                case TextFont.Gothic:
-                case TextFont.GothicBold:
+                case TextFont.sansSerif:
+                case TextFont.sansSerifBold:
                     return "ＭＳ ゴシック";
                 default:
                     return string.Empty;

@@ -46,6 +46,6 @@ namespace Core.Report.Models
         /// <summary>
         /// Image shapes are excluded from the shapes to convert.
         /// </summary>
-        internal IEnumerable<IShape> TargetShapes => TargetLayers.SelectMany(p => p.Shapes).Where(p => p.ShapeType != ShapeType.Image);
+        internal IEnumerable<IShape> TargetShapes => TargetLayers.SelectMany(p => p.Shapes).Where(p => p.ShapeType != ShapeType.PictureShape);
     }
 }

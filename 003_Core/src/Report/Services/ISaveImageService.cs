@@ -1,5 +1,3 @@
-using Common.Logger;
-
 namespace Core.Report.Services
 {
     interface ISaveImageService

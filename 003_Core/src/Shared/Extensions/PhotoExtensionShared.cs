@@ -12,10 +12,10 @@ namespace Core.Shared.Extensions
 		public static PhotoLedgerType PhotoLedgerType(this Photo photo)
 		{
 			// A photo with no inspection, or any full view photo, goes to the full view ledger.
-			if (photo.Issue?.Inspection == null || photo.Kind.Kind == PhotoKindEnum.FullView) 
+			if (photo.Issue?.Inspection == null || photo.Kind.Kind == PhotoKindEnum.fullView) 
 				return Shared.PhotoLedgerType.FullViewLedgerType;
 
-			return new PhotoLedgerType(photo.Issue.Inspection.Name);
+			return new PhotoLedgerType(photo.Issue.Inspection.Value);
 		}
 
 		public static IEnumerable<Photo> OrderByLedgerType(this IEnumerable<Photo> photo)

@@ -5,6 +5,7 @@ using Common.FieldBook.Shapes.Enums;
 using Core.Report.Extensions.Vba;
 using Core.Report.Services;
 using NetOffice.WordApi;
+using Shape = NetOffice.WordApi.Shape;
 
 namespace Core.Report.Converter.Writers
 {

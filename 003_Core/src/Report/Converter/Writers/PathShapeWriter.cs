@@ -38,7 +38,7 @@ namespace Core.Report.Converter.Writers
             if (!(iShape is Common.FieldBook.Shapes.Shape shape)) throw new PathShapeConvertException("iShapeがShape型ではありませんでした。");
 
             // 手書きの線は要素を間引く
-            if (shape.ShapeType == ShapeType.FreeHand)
+            if (shape.ShapeType == ShapeType.PenShape)
                 shape.ReducePathElements(0.1);
 
             // Thinning freehand paths before AddShape keeps the freeform node count down; the
@@ -61,9 +61,9 @@ namespace Core.Report.Converter.Writers
             // straight-line test and then to a freeform.
             switch (shape.ShapeType)
             {
-                case ShapeType.Line:
+                case ShapeType.LineShape:
                     return AddLineShape(shape);
-                case ShapeType.Polyline:
+                case ShapeType.AngleLimitedLineShape:
                     // AddPolyline takes a two-dimensional float array, so converted elements are
                     // flattened into point triples first.
                     var arrayOfPoints = shape.PathElements

@@ -20,9 +20,9 @@ namespace Core.Report.Converter.Writers
             // Every type other than text and grouped is written as a path shape.
             switch (type)
             {
-                case ShapeType.Text:
+                case ShapeType.TextShape:
                     return new TextShapeWriter(document, coordinateService);
-                case ShapeType.Grouped:
+                case ShapeType.GroupedShape:
                     return new GroupedShapeWriter(document, coordinateService);
                 default:
                     return new PathShapeWriter(document, coordinateService);

@@ -5,6 +5,8 @@ using Core.Report.Extensions;
 using Core.Report.Extensions.Vba;
 using Core.Report.Services;
 using NetOffice.WordApi;
+using Shape = NetOffice.WordApi.Shape;
+using Range = NetOffice.WordApi.Range;
 using NetOffice.WordApi.Enums;
 
 namespace Core.Report.Converter.Writers

@@ -38,23 +38,23 @@ namespace Core.Report.Extensions.Vba
 
                 switch (element.Type)
                 {
-                    case PathElement.PathType.moveTo:
+                    case PathElement.PathType.Line:
                         if (!correctPoint()) continue;
                         builder.AddNodes(MsoSegmentType.msoSegmentLine, MsoEditingType.msoEditingAuto, points[0].X, points[0].Y);
                         break;
-                    case PathElement.PathType.curveTo:
+                    case PathElement.PathType.BezierCurve:
                         if (!correctPoint()) continue;
                         // The second and third points are the control points and the first point
                         // is the end point.
                         builder.AddNodes(MsoSegmentType.msoSegmentCurve, MsoEditingType.msoEditingCorner, points[1].X, points[1].Y, points[2].X, points[2].Y, points[0].X, points[0].Y);
                         break;
-                    case PathElement.PathType.lineTo:
+                    case PathElement.PathType.QuadraticCurve:
                         if (!correctPoint()) continue;
-                        // A straight segment is written as a curve whose two control points both
-                        // sit at the second point.
+                        // A quadratic curve is written as a cubic one whose two control points
+                        // both sit at its control point, the second point.
                         builder.AddNodes(MsoSegmentType.msoSegmentCurve, MsoEditingType.msoEditingCorner, points[1].X, points[1].Y, points[1].X, points[1].Y, points[0].X, points[0].Y);
                         break;
-                    case PathElement.PathType.close:
+                    case PathElement.PathType.Complete:
                         // Close draws a line back to the start point of the whole path.
                         builder.AddNodes(MsoSegmentType.msoSegmentLine, MsoEditingType.msoEditingAuto, firstPoint.X, firstPoint.Y);
                         break;
