@@ -5,6 +5,7 @@ namespace Gui.Analysis
 		Load,
 		Load_FAIL,
 		ReportConversion,
+		ReportConversion_Setting,
 		ReportConversion_Seminormality,
 		ReportConversion_FAIL,
 		PhotoLedger,

@@ -252,12 +252,12 @@ namespace Gui.ViewModels
                 });
                 switch (entireResult.Result)
                 {
-                    case ConversionResult.ResultClass.OK:
+                    case ConversionResult.ResultClass.Success:
                         _logger.Info($"報告書への変換が完了しました。処理時間:{entireResult.ExecutionTime}ミリ秒");
                         //送信パラメータ：①図面ファイルパス,②参照した付加情報,③ページ毎の設定,④処理時間
                         ReportConversionAnalytics(targetPages, entireResult);
                         break;
-                    case ConversionResult.ResultClass.NG:
+                    case ConversionResult.ResultClass.Error:
                         var exceptions = entireResult.EachExceptions.ToList();
                         _dialogService.ShowOK("いくつかのオブジェクトの変換に失敗しました。\n" + entireResult.Message, "エラー");
                         _logger.Error("いくつかのオブジェクトの変換に失敗しました。\n" + entireResult.Message);
@@ -424,7 +424,7 @@ namespace Gui.ViewModels
         {
             //報告書変換成功時
             //送信パラメータ：①図面ファイルパス,②参照した付加情報,③ページ毎の設定,④処理時間
-            TrackingEvent ev = result.Result == ConversionResult.ResultClass.NG ? TrackingEvent.ReportConversion_Seminormality : TrackingEvent.ReportConversion_SUCCESS;
+            TrackingEvent ev = result.Result == ConversionResult.ResultClass.Error ? TrackingEvent.ReportConversion_Seminormality : TrackingEvent.ReportConversion;
             _analytics.TrackEvent(ev, (TrackingCategory.DataPath.ToString(), _dataPath), (TrackingCategory.ExecutionTime.ToString(), result.ExecutionTime));
             // Each returned name is sent as a separate ExcludedLayer event.
             foreach (var name in pages.GetLayerNames(false))

@@ -84,7 +84,7 @@ namespace Gui.ViewModels
 
 		private void SetCheckBoxes()
 		{
-			var models = LedgerTypes.Select(p => new PhotoLedgerTypeCheckBoxModel(p));
+			var models = LedgerTypes.Select(p => new PhotoLedgerTypeCheckBoxModel(p, false));
 			CheckBoxes = new ObservableCollection<PhotoLedgerTypeCheckBoxModel>(models);
 
 			// The first ledger type is checked by default so PhotoLedgerSource has a selection;
@@ -213,13 +213,13 @@ namespace Gui.ViewModels
 
 				switch (result.Result)
 				{
-					case ConversionResult.ResultClass.OK:
+					case ConversionResult.ResultClass.Success:
 						_logger.Info($"写真台帳への変換が完了しました。処理時間:{result.ExecutionTime}ミリ秒");
 						_analytics.TrackEvent(TrackingEvent.PhotoLedger, (TrackingCategory.PhotoLedgerType.ToString(), ledgerType.Name),
 																			(TrackingCategory.Cameras.ToString(), aCameras.Count()),
 																			(TrackingCategory.Photos.ToString(), PhotoLedgerSource.Photos.Count));
 						break;
-					case ConversionResult.ResultClass.NG:
+					case ConversionResult.ResultClass.Error:
 						_dialogService.ShowOK($"写真台帳の変換に失敗しました。\n{result.Message}", "エラー");
 						_logger.Error($"写真台帳への変換に失敗しました。\n{result.Message}");
 						_analytics.TrackEvent(TrackingEvent.PhotoLedger_FAIL, (TrackingCategory.Cause.ToString(), "Error"), (TrackingCategory.Message.ToString(), result.Message));
