@@ -5,11 +5,5 @@ namespace NetOffice
 
     public class OnDisposeEventArgs
     {
-        public object Sender { get; }
-
-        public OnDisposeEventArgs(object sender)
-        {
-            Sender = sender;
-        }
     }
 }

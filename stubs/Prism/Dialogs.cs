@@ -10,8 +10,6 @@ namespace Prism.Services.Dialogs
 {
     public enum ButtonResult
     {
-        None = 0,
-        OK = 1,
         Cancel = 2,
         Yes = 6,
         No = 7,

@@ -42,6 +42,9 @@ namespace NetOffice.WordApi
             return document;
         }
 
+        /// <summary>The section of the cursor, when the cursor is in this document.</summary>
+        internal int CursorSection => Application.Selection.Document == this ? Application.Selection.SectionIndex : 1;
+
         public void Select() => Application.Selection.Select(this, this);
 
         public void Save() => File.WriteAllText(FullName, JsonConvert.SerializeObject(this, JsonSettings));
@@ -60,7 +63,7 @@ namespace NetOffice.WordApi
         {
             if (IsDisposed) return;
             IsDisposed = true;
-            OnDispose?.Invoke(new OnDisposeEventArgs(this));
+            OnDispose?.Invoke(new OnDisposeEventArgs());
         }
     }
 

@@ -47,9 +47,8 @@ namespace NetOffice.WordApi
 
         public InlineShape AddPicture(string fileName, MsoTriState linkToFile = MsoTriState.msoFalse, MsoTriState saveWithDocument = MsoTriState.msoTrue)
         {
-            // A picture of the document's body goes in the section of the cursor.
-            var section = Document?.Application.Selection.Document == Document ? Document?.Application.Selection.SectionIndex ?? 0 : 1;
-            var picture = new InlineShape { Section = section, Data = File.ReadAllBytes(fileName) };
+            // A picture of the document's body goes in the section of the cursor; one in a cell has none.
+            var picture = new InlineShape { Section = Document?.CursorSection ?? 0, Data = File.ReadAllBytes(fileName) };
             Add(picture);
             return picture;
         }

@@ -30,8 +30,7 @@ namespace NetOffice.WordApi
         /// <summary>Adds a shape under a new name, in the given section or the cursor's.</summary>
         internal Shape Add(Shape shape, int? section = null)
         {
-            var selection = Document.Application.Selection;
-            shape.Section = section ?? (selection.Document == Document ? selection.SectionIndex : 1);
+            shape.Section = section ?? Document.CursorSection;
             shape.Name = $"{shape.Type} {++Document.ShapeCount}";
             shape.Attach(Document);
             base.Add(shape);
