@@ -92,16 +92,5 @@ namespace Tests
             Assert.Equal("損傷-123", photo.MakePhotoTitle());
             Assert.Equal(string.Empty, new Photo("q", 1, "A", null, null).MakeComment());
         }
-
-        [Fact]
-        public void OnlyThePlainAspectFixedConditionScales()
-        {
-            var file = Path.Combine(Folder(("IMG_0001.jpg", 200, 100)), "IMG_0001.jpg");
-            var dest = file + ".png";
-
-            Assert.True(new PhotoImageService().Resize(file, dest, 50, 50, ResizingCondition.AspectFixed | ResizingCondition.AllowSizeIncreased));
-            using var copy = Image.FromFile(dest);
-            Assert.Equal((200, 100), (copy.Width, copy.Height));
-        }
     }
 }

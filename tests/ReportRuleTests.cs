@@ -48,8 +48,8 @@ namespace Tests
                 Enum.GetValues<Enums.LineDashPattern>().Select(p => p.ToVbaLineDashStyle()));
             Assert.Equal((MsoArrowheadStyle.msoArrowheadNone, MsoArrowheadStyle.msoArrowheadOpen), (Enums.ArrowHeadStyle.None.ToVbaStyle(), Enums.ArrowHeadStyle.Open.ToVbaStyle()));
             Assert.Equal((MsoArrowheadWidth.msoArrowheadNarrow, MsoArrowheadWidth.msoArrowheadWide), (Enums.ArrowHeadWidth.Narrow.ToVbaWidth(), Enums.ArrowHeadWidth.Wide.ToVbaWidth()));
-            Assert.Equal(new[] { WdParagraphAlignment.wdAlignParagraphLeft, WdParagraphAlignment.wdAlignParagraphCenter, WdParagraphAlignment.wdAlignParagraphRight, WdParagraphAlignment.wdAlignParagraphJustify },
-                new[] { TextAlignment.left, TextAlignment.center, TextAlignment.right, TextAlignment.natural }.Select(p => p.ToWdParagraphAlignment()));
+            Assert.Equal(new[] { WdParagraphAlignment.wdAlignParagraphLeft, WdParagraphAlignment.wdAlignParagraphCenter, WdParagraphAlignment.wdAlignParagraphRight, WdParagraphAlignment.wdAlignParagraphJustify, WdParagraphAlignment.wdAlignParagraphLeft },
+                new[] { TextAlignment.left, TextAlignment.center, TextAlignment.right, TextAlignment.justified, TextAlignment.natural }.Select(p => p.ToWdParagraphAlignment()));
         }
 
         [Fact]

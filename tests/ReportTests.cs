@@ -135,6 +135,10 @@ namespace Tests
 
             // Page 2: the good line and the two legend lines ungrouped; nothing from the layer left out.
             Assert.Equal(new[] { "Line", "Line", "Line" }, saved.Shapes.Where(p => p.Section == 2).Select(p => p.Type));
+            // The legend's members end at the bottom right of the editing area (10 × 5 points).
+            var legend = saved.Shapes.Where(p => p.Section == 2).Take(2);
+            var (width, height) = (a3.PageWidth - a3.LeftMargin - a3.RightMargin, a3.PageHeight - 120);
+            Assert.Equal(new[] { width - 10, height - 5, width, height - 5, width - 10, height, width, height }, legend.SelectMany(p => p.Nodes.SelectMany(n => n.Coordinates)));
         }
     }
 }

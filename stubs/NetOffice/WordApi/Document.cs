@@ -76,9 +76,9 @@ namespace NetOffice.WordApi
 
     public class HeadersFooters
     {
-        public HeaderFooter Primary { get; set; } = new HeaderFooter();
+        private readonly HeaderFooter primary = new HeaderFooter();
 
-        public HeaderFooter this[WdHeaderFooterIndex index] => Primary;
+        public HeaderFooter this[WdHeaderFooterIndex index] => primary;
     }
 
     public class HeaderFooter

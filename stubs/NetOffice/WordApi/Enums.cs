@@ -15,7 +15,7 @@ namespace NetOffice.WordApi.Enums
 
     public enum WdOrientation { wdOrientPortrait = 0, wdOrientLandscape = 1 }
 
-    public enum WdColor { wdColorAutomatic = -16777216 }
+    public enum WdColor { }
 
     public enum WdParagraphAlignment { wdAlignParagraphLeft = 0, wdAlignParagraphCenter = 1, wdAlignParagraphRight = 2, wdAlignParagraphJustify = 3 }
 

@@ -79,12 +79,19 @@ namespace NetOffice.WordApi
 
         public void Select() => Document.Application.Selection.Select(Document, new List<Shape> { this });
 
-        /// <summary>Puts the members of a group back in its place.</summary>
+        /// <summary>Puts the members of a group back in its place, moved as far as the group was.</summary>
         public ShapeRange Ungroup()
         {
             if (GroupItems == null) throw new InvalidOperationException($"{Name} is not a group.");
             Document.Shapes.Remove(this);
-            GroupItems.ForEach(p => p.Section = Section);
+            var (dx, dy) = (Left - GroupItems.Min(p => p.Left), Top - GroupItems.Min(p => p.Top));
+            foreach (var item in GroupItems)
+            {
+                item.Section = Section;
+                item.Left += dx;
+                item.Top += dy;
+                item.Nodes?.ForEach(n => n.Coordinates = n.Coordinates.Select((c, i) => c + (i % 2 == 0 ? dx : dy)).ToArray());
+            }
             Document.Shapes.AddRange(GroupItems);
             return new ShapeRange(Document, GroupItems);
         }

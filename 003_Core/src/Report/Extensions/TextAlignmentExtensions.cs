@@ -22,11 +22,11 @@ namespace Core.Report.Extensions
                     return WdParagraphAlignment.wdAlignParagraphRight;
 
                 case TextAlignment.justified:
-                    return WdParagraphAlignment.wdAlignParagraphLeft;
-
-                // Values outside the listed ones become justified.
-                default:
                     return WdParagraphAlignment.wdAlignParagraphJustify;
+
+                // Values outside the listed ones (natural) become left-aligned.
+                default:
+                    return WdParagraphAlignment.wdAlignParagraphLeft;
             }
         }
     }
