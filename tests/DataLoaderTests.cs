@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Common.FieldBook.Shapes;
 using Common.FieldBook.Shapes.Enums;
@@ -61,7 +62,8 @@ namespace Tests
                         Shape("tx", "TextShape", new { textShapeObject = Text("tx", "A", "{{10, 20}, {40, 8}}") }),
                         Shape("ll", "leaderLine", new { leaderLineObject = new { lineObject = CaShape("llLine", line, "{50, 60}"), textShapeObject = Text("llText", "B", "{{10, 20}, {40, 8}}") } }),
                         Shape("dm", "DimensionShape", new { caShapeObject = CaShape("dm", Path(R("m1", 0, 0), R("a1", 0, 10), R("a1", 50, 10), R("a1", 50, 0)), "{0, 0}", lineWidth: 1.5) }),
-                    }),
+                        new { shapeId = "noVersion", type = "LineShape" },
+                    }, Photos),
                     Domain("d2", new[] { Shape("gone", "LineShape", new { caShapeObject = CaShape("gone", line, "{0, 0}") }) }, deletedAt: "2024-01-01T00:00:00+09:00"),
                     Domain("d3", new[] { Shape("ph", "LineShape", new { caShapeObject = CaShape("ph", line, "{1, 1}") }) }, Photos),
                 },
@@ -78,6 +80,7 @@ namespace Tests
             Assert.Equal((800f, 600f), (page.CanvasSize.Size.Width, page.CanvasSize.Size.Height));
             Assert.Equal(new Point(10, 20), page.ImageSize.Origin);
             var shapes = page.Layers.Single().Shapes;
+            // A stored shape without a current version is left out.
             Assert.Equal(new[] { "ca", "tx", "ll", "dm", "0:ph" }, shapes.Select(s => s.Id));
 
             // Each move starts a shape of its own; the position is added to every point.
@@ -96,6 +99,7 @@ namespace Tests
             Assert.Equal((255, 10f), (arrow[0].DrawProperty.StrokeColor.Green, arrow[0].DrawProperty.LineWidth));
             Assert.Equal((ArrowHeadStyle.Open, ArrowHeadWidth.Wide), (arrow[1].DrawProperty.EndArrowheadStyle, arrow[1].DrawProperty.EndArrowheadWidth));
             Assert.Equal(ShapeType.leaderLine, arrow[1].ShapeType);
+            Assert.All(arrow, s => Assert.Equal(12, s.Photos.Single().PhotoNumber));
             Assert.Equal(new Point(20, 36), ((TextShape)leader[1]).Origin);
 
             // The dimension line and a filled circle of radius 2 × line width at each joint.
@@ -135,8 +139,18 @@ namespace Tests
         [Fact]
         public void BraceStringsFlattenToNumbers()
         {
-            Assert.Equal(new[] { 1.5, -2, 3, 4 }, NSDecoder.DecodeBounds("{{1.5, -2}, {3, 4}}"));
-            Assert.Equal(new double[] { 1, 0, 0, 1, 5, 6 }, NSDecoder.DecodeTransform("[1, 0, 0, 1, 5, 6]"));
+            // The numbers have a decimal point whatever the machine's culture.
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(new[] { 1.5, -2, 3, 4 }, NSDecoder.DecodeBounds("{{1.5, -2}, {3, 4}}"));
+                Assert.Equal(new double[] { 1, 0, 0, 1, 5, 6 }, NSDecoder.DecodeTransform("[1, 0, 0, 1, 5, 6]"));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]

@@ -26,15 +26,20 @@ namespace DataLoader
                     SchemaVersion = 99
                 };
                 var realm = Realm.GetInstance(config);
+                try
+                {
+                    var canvasObjects = realm
+                        .All<CanvasObject>()
+                        .Where(canvasObject => canvasObject.Property != null)
+                        .Sort();
 
-                var canvasObjects = realm
-                    .All<CanvasObject>()
-                    .Where(canvasObject => canvasObject.Property != null)
-                    .Sort();
-
-                var dataConverter = new DataConverter(mediaPath);
-                result = dataConverter.Convert(canvasObjects);
-                Unload(realm, config);
+                    var dataConverter = new DataConverter(mediaPath);
+                    result = dataConverter.Convert(canvasObjects);
+                }
+                finally
+                {
+                    Unload(realm, config);
+                }
             });
 
             return result;

@@ -48,7 +48,7 @@ namespace DataLoader.Entities
             // Case-insensitive, so "text" and "Text" both match. Throws if Type is null or names
             // no ShapeType member.
             ShapeType enumValue = (ShapeType)System.Enum.Parse(typeof(ShapeType), Type, true);
-            // Requires CurrentShapeObject to be set, and its summary notes it can be missing.
+            // Requires CurrentShapeObject to be set; DomainObject skips shapes without one.
             IEnumerable<IShape> iShapes = CurrentShapeObject.Shape.ToShapes(enumValue, option);
             // One part is returned unwrapped. Zero or several parts become one GroupedShape under
             // ShapeId, such as the line and text of a leader line.

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 
 namespace DataLoader.Utilities
@@ -30,7 +31,7 @@ namespace DataLoader.Utilities
                 .Replace(leftBrace, string.Empty)
                 .Replace(rightBrace, string.Empty)
                 .Split(delimiter)
-                .Select(p => double.Parse(p.Trim()))
+                .Select(p => double.Parse(p.Trim(), CultureInfo.InvariantCulture))
                 .ToArray();
         }
     }

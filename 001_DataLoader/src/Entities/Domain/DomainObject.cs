@@ -69,8 +69,9 @@ namespace DataLoader.Entities.Domain
             // PhotoLocationObject may be null, which leaves Photos null. Every shape converter
             // must accept that. One option instance is shared by all shapes.
             var option = new DomainOption(PhotoLocationObject?.ToPhotos());
-            // ToList builds the result now, so callers never iterate the live Realm list.
-            return DrawingObjects.Select(shape => shape.ToIShape(option)).ToList();
+            // A stored shape without a current version is skipped. ToList builds the result now, so
+            // callers never iterate the live Realm list.
+            return DrawingObjects.Where(shape => shape.CurrentShapeObject != null).Select(shape => shape.ToIShape(option)).ToList();
         }
     }
 

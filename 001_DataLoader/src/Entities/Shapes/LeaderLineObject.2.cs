@@ -35,7 +35,7 @@ namespace DataLoader.Entities.Shapes
             var converter = new CAShapeConverterFactory().GetConverter(ShapeType.leaderLine);
             // First throws if the conversion yields no shape; only the first converted shape
             // becomes the arrow.
-            var arrowShape = converter.Convert(LineObject, new DomainOption(null)).First() as Shape;
+            var arrowShape = converter.Convert(LineObject, option).First() as Shape;
             arrowShape.DrawProperty.EndArrowheadStyle = ArrowHeadStyle.Open;
             arrowShape.DrawProperty.EndArrowheadWidth = ArrowHeadWidth.Wide;
 
