@@ -53,9 +53,10 @@ namespace Tests
 
             shape.ReducePathElements(0.1);
 
-            Assert.Equal(new[] { Move, BezierCurve, Line, Line }, shape.PathElements.Select(p => p.Type));
-            // End point first, then the two control points.
-            Assert.Equal(new[] { new Point(4, 1), new Point(2, 0), new Point(3, 1) }, shape.PathElements[1].Points);
+            // The first curve starts at the first point: it ends between the third and fifth points,
+            // with the second and third as controls (end point first).
+            Assert.Equal(new[] { Move, BezierCurve, Line, Line, Line }, shape.PathElements.Select(p => p.Type));
+            Assert.Equal(new[] { new Point(3, 0), new Point(1, 1), new Point(2, 0) }, shape.PathElements[1].Points);
         }
 
         [Fact]

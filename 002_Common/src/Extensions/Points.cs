@@ -13,7 +13,8 @@ namespace Common.Extensions
         public static Utilities.PathElement[] ToQuadraticBezier(this IList<Utilities.Point> points)
         {
             var result = new List<Utilities.PathElement>();
-            // points[0] is read before the null check, so null or empty input throws here.
+            // Null or empty input gives an empty path.
+            if (points == null || points.Count == 0) return result.ToArray();
             result.Add(new Utilities.PathElement(Utilities.PathElement.PathType.Move, points[0]));
             if (points == null || 3 > points.Count)
             {
@@ -48,7 +49,8 @@ namespace Common.Extensions
 
             var result = new List<Utilities.PathElement>();
             result.Add(new Utilities.PathElement(Utilities.PathElement.PathType.Move, points[0]));
-            var chunk = new List<Utilities.Point>();
+            // The first chunk starts at the first point, where the first curve begins.
+            var chunk = new List<Utilities.Point> { points[0] };
             for (var i = 1; i < points.Count; i++)
             {
                 chunk.Add(points[i]);
