@@ -43,35 +43,44 @@ namespace Tests
                 MakePhoto(1, 5, "A", "損傷", "fullView"),
                 MakePhoto(1, 7, "A", "損傷"),
                 MakePhoto(2, 99, "A"),
+                MakePhoto(2, 13, "A"),
             };
-            var cameraA = Folder(("IMG_0012.jpg", 1100, 400), ("IMG_0005.jpg", 100, 80), ("IMG_0007.jpg", 10, 10));
+            var cameraA = Folder(("IMG_0012.jpg", 1100, 400), ("IMG_0013.jpg", 1100, 800), ("IMG_0005.jpg", 100, 80), ("IMG_0007.jpg", 10, 10));
             var cameras = new[] { new PhotoLedgerSource.Camera("A", cameraA), new PhotoLedgerSource.Camera("B", Folder(("IMG_0030.jpg", 20, 20))) };
             var source = new PhotoLedgerSource();
 
             var notFound = source.SetPhotos(cameras, photos, PhotoLedgerType.FullViewLedgerType);
 
             Assert.Equal(new[] { 99 }, notFound.Select(p => p.PhotoNumber));
-            Assert.Equal(new[] { 5, 30, 12 }, source.Photos.Select(p => p.PhotoNumber));
+            Assert.Equal(new[] { 5, 30, 12, 13 }, source.Photos.Select(p => p.PhotoNumber));
 
             var wordPath = CopyTemplate("写真台帳.doc", SurveyFile.NewFolder());
             var progress = new Progress();
             var result = new PhotoLedgerConverter(new PhotoImageService(), new Option { imageDpi = 144 }).Convert(wordPath, source, progress);
 
             Assert.Equal(ConversionResult.ResultClass.Success, result.Result);
-            Assert.Equal((3, 3), (progress.Total, progress.Done));
+            Assert.Equal((4, 4), (progress.Total, progress.Done));
             var table = new Word.Application().Documents.Open(wordPath).Sections[1].Range.Tables[1];
-            Assert.Equal(6, table.Rows.Count);
-            Assert.Equal(new[] { "全景-01", "全景-02", "全景-03" }, new[] { 1, 3, 5 }.Select(r => table.Cell(r, 1).Range.Text));
+            Assert.Equal(8, table.Rows.Count);
+            Assert.Equal(new[] { "全景-01", "全景-02", "全景-03", "全景-04" }, new[] { 1, 3, 5, 7 }.Select(r => table.Cell(r, 1).Range.Text));
             Assert.Equal($"1F　101{Environment.NewLine}{Environment.NewLine}壁{Environment.NewLine}{Environment.NewLine}ひび割れ", table.Cell(6, 1).Range.Text);
 
             // The picture cell is 275 × 200 points, 550 × 400 pixels at 144 dpi: the large photo is
-            // scaled into it with its aspect kept, the small one is inserted as it is.
+            // scaled into it with its aspect kept (also when it fills the cell exactly), the small
+            // one is inserted as it is.
             (int, int) Picture(int row)
             {
                 using var image = Image.FromStream(new MemoryStream(table.Cell(row, 2).Range.InlineShapes[1].Data));
                 return (image.Width, image.Height);
             }
-            Assert.Equal(new[] { (100, 80), (20, 20), (550, 200) }, new[] { 1, 3, 5 }.Select(Picture));
+            Assert.Equal(new[] { (100, 80), (20, 20), (550, 200), (550, 400) }, new[] { 1, 3, 5, 7 }.Select(Picture));
+
+            // A photo file gone missing fails the ledger and leaves the copied template as it was.
+            File.Delete(Path.Combine(cameraA, "IMG_0005.jpg"));
+            var failedPath = CopyTemplate("写真台帳.doc", SurveyFile.NewFolder());
+            var template = File.ReadAllBytes(failedPath);
+            Assert.Throws<FileNotFoundException>(() => new PhotoLedgerConverter(new PhotoImageService(), new Option { imageDpi = 144 }).Convert(failedPath, source));
+            Assert.Equal(template, File.ReadAllBytes(failedPath));
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using System.Linq;
 using Common.FieldBook.Shapes.Properties;
 using Common.Utilities;
 using Core.Report.Extensions;
+using Core.Report.Extensions.Vba;
 using Core.Report.Services;
 using Core.Shared;
 using NetOffice.OfficeApi.Enums;
@@ -43,13 +44,27 @@ namespace Tests
         public void StylesMapToWordsStyles()
         {
             Assert.Null(new Enums.FillMode { Pattern = Enums.FillMode.FillPattern.Solid }.ToVbaFillPattern());
-            Assert.Equal(MsoPatternType.msoPatternWideUpwardDiagonal, new Enums.FillMode { Pattern = Enums.FillMode.FillPattern.HorizontalStripe }.ToVbaFillPattern());
+            Assert.Equal((MsoPatternType.msoPatternWideUpwardDiagonal, MsoPatternType.msoPatternHorizontal),
+                (new Enums.FillMode { Pattern = Enums.FillMode.FillPattern.InwardDiagonal }.ToVbaFillPattern(), new Enums.FillMode { Pattern = Enums.FillMode.FillPattern.HorizontalStripe }.ToVbaFillPattern()));
             Assert.Equal(new[] { MsoLineDashStyle.msoLineSolid, MsoLineDashStyle.msoLineSquareDot, MsoLineDashStyle.msoLineDash, MsoLineDashStyle.msoLineDashDot },
                 Enum.GetValues<Enums.LineDashPattern>().Select(p => p.ToVbaLineDashStyle()));
             Assert.Equal((MsoArrowheadStyle.msoArrowheadNone, MsoArrowheadStyle.msoArrowheadOpen), (Enums.ArrowHeadStyle.None.ToVbaStyle(), Enums.ArrowHeadStyle.Open.ToVbaStyle()));
             Assert.Equal((MsoArrowheadWidth.msoArrowheadNarrow, MsoArrowheadWidth.msoArrowheadWide), (Enums.ArrowHeadWidth.Narrow.ToVbaWidth(), Enums.ArrowHeadWidth.Wide.ToVbaWidth()));
             Assert.Equal(new[] { WdParagraphAlignment.wdAlignParagraphLeft, WdParagraphAlignment.wdAlignParagraphCenter, WdParagraphAlignment.wdAlignParagraphRight, WdParagraphAlignment.wdAlignParagraphJustify, WdParagraphAlignment.wdAlignParagraphLeft },
                 new[] { TextAlignment.left, TextAlignment.center, TextAlignment.right, TextAlignment.justified, TextAlignment.natural }.Select(p => p.ToWdParagraphAlignment()));
+        }
+
+        [Fact]
+        public void UnGroupUngroupsWhenCalled()
+        {
+            var document = new NetOffice.WordApi.Application().Documents.Open(ReportTests.CopyTemplate("sample.doc", SurveyFile.NewFolder()));
+            document.Shapes.AddLine(0, 0, 10, 0);
+            document.Shapes.AddLine(0, 5, 10, 5);
+            var group = document.Shapes.Range(new object[] { "Line 1", "Line 2" }).Group();
+
+            document.UnGroup(group);
+
+            Assert.Equal(new[] { "Line", "Line" }, document.Shapes.Select(p => p.Type));
         }
 
         [Fact]

@@ -20,10 +20,10 @@ namespace Core.PhotoLedger
             // The width test runs only when AllowSizeIncreased is not set; AspectFixed alone never
             // enlarges the image anyway.
             if (!cond.HasFlag(ResizingCondition.AllowSizeIncreased) && image.Width < newWidth) return false;
-            // Skips writing when the result equals the requested box exactly.
-            if (newWidth == width && newHeight == height) return false;
+            // Skips writing when the image keeps its own size.
+            if (newWidth == image.Width && newHeight == image.Height) return false;
 
-            var newImage = new Bitmap(image, (int)newWidth, (int)newHeight);
+            using var newImage = new Bitmap(image, (int)newWidth, (int)newHeight);
             newImage.Save(destPath);
 
             return true;

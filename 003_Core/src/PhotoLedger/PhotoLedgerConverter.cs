@@ -26,7 +26,7 @@ namespace Core.PhotoLedger
 
         /// <summary>
         /// Opens the template, fills it and saves it in place; on failure the document is closed
-        /// and Word quits before rethrowing.
+        /// unsaved and Word quits before rethrowing.
         /// </summary>
         public Core.Shared.ConversionResult Convert(string wordPath, PhotoLedgerSource source, IProgressNotify progressNotify = null)
         {
@@ -63,7 +63,7 @@ namespace Core.PhotoLedger
                     }
                     catch (Exception)
                     {
-                        document.Close(true);
+                        document.Close(false);
                         throw;
                     }
                 }
@@ -119,7 +119,7 @@ namespace Core.PhotoLedger
         {
             // A temporary file name is made with the photo's extension added, so the saved copy
             // keeps the same image type.
-            var tempFilePath = Path.GetTempFileName() + Path.GetExtension(photo.Path);
+            var tempFilePath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + Path.GetExtension(photo.Path));
 
             // Cell sizes are in points, which are 1/72 inch, so 100 points at 144 dpi gives 200
             // pixels.

@@ -9,7 +9,7 @@ namespace NetOffice.OfficeApi.Enums
 
     public enum MsoLineDashStyle { msoLineSolid = 1, msoLineSquareDot = 2, msoLineDash = 4, msoLineDashDot = 5 }
 
-    public enum MsoPatternType { msoPatternWideUpwardDiagonal = 28 }
+    public enum MsoPatternType { msoPatternWideUpwardDiagonal = 28, msoPatternHorizontal = 49 }
 
     public enum MsoTextOrientation { msoTextOrientationHorizontal = 1 }
 

@@ -50,8 +50,8 @@ namespace Core.Report.Converter
 					}
 					catch (Exception)
 					{
-						// On failure the document is closed before the error is passed up.
-						document.Close(true);
+						// On failure the document is closed unsaved before the error is passed up.
+						document.Close(false);
 						throw;
 					}
 				}

@@ -23,8 +23,8 @@ namespace Core.Report.Extensions
                     // 右上がりの斜線
                     return MsoPatternType.msoPatternWideUpwardDiagonal;
                 case Common.FieldBook.Shapes.Enums.FillMode.FillPattern.HorizontalStripe:
-                    // 右上がりの斜線
-                    return MsoPatternType.msoPatternWideUpwardDiagonal;
+                    // 横縞
+                    return MsoPatternType.msoPatternHorizontal;
             }
 
             // Any unlisted pattern also returns null and is drawn without a pattern.

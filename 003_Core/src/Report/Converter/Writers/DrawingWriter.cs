@@ -32,9 +32,9 @@ namespace Core.Report.Converter.Writers
             saveImageService.SaveAsPng(tempImageFilePath, canvas.DrawingImageData);
 
             //一次保存したものを取得して貼りつける。
-            document.InlineShapes.AddPicture(tempImageFilePath, MsoTriState.msoFalse, MsoTriState.msoTrue);
-            // The picture just added is taken to be the last inline shape in the document.
-            InlineShape drawingImage = document.InlineShapes[document.InlineShapes.Count];
+            InlineShape drawingImage = document.InlineShapes.AddPicture(tempImageFilePath, MsoTriState.msoFalse, MsoTriState.msoTrue);
+            // The picture is saved with the document, so the temp file is no longer needed.
+            File.Delete(tempImageFilePath);
             // Turning off the line grid stops the image line from being forced to grid height.
             drawingImage.Range.ParagraphFormat.DisableLineHeightGrid = -1;
             // The size comes from the canvas image and is changed into Word units.

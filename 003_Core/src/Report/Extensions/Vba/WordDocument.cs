@@ -57,7 +57,7 @@ namespace Core.Report.Extensions.Vba
         /// </remarks>
         public static IEnumerable<ShapeRange> UnGroup(this Document document, params Shape[] shapes)
         {
-            return shapes.Select(p => UnGroup(document, p.Name));
+            return shapes.Select(p => UnGroup(document, p.Name)).ToList();
         }
 
         /// <summary>
