@@ -161,13 +161,19 @@ namespace Gui.ViewModels
                 // Loading runs synchronously on the UI thread, so the wait cursor is the only
                 // feedback while it runs.
                 Mouse.OverrideCursor = Cursors.Wait;
-                // Load catches loader failures and returns an empty array, so a failed load leaves
-                // an empty preview list instead of throwing here.
-                Canvas[] canvases = Load(tempPath);
-                _logger.Info(path + "からデータの読込が完了しました。");
-                SetPreviews(canvases);
-                Mouse.OverrideCursor = Cursors.Hand;
-                File.Delete(tempPath);
+                try
+                {
+                    // Load catches loader failures and returns an empty array, so a failed load
+                    // leaves an empty preview list instead of throwing here.
+                    Canvas[] canvases = Load(tempPath);
+                    _logger.Info(path + "からデータの読込が完了しました。");
+                    SetPreviews(canvases);
+                }
+                finally
+                {
+                    Mouse.OverrideCursor = null;
+                    File.Delete(tempPath);
+                }
             });
             _ea.GetEvent<UpdateLoadingStatusEvent>().Subscribe(p =>
             {
@@ -354,9 +360,9 @@ namespace Gui.ViewModels
             var data = canvas.Thumbnail ?? canvas.DrawingImageData;
             var converter = new ImageSourceConverter();
             ImageSource imageSource = data == null ? null : (ImageSource)converter.ConvertFrom(data);
-            var isCompletelyBlank = canvas.Layers.Any(p => p.Shapes.Any());
-            // Every new preview starts with A3 paper.
-            return new(canvas, imageSource, $"{index + 1}ページ", isCompletelyBlank, PaperSize.A3);
+            // A page with shapes starts selected. Every new preview starts with A3 paper.
+            var hasShapes = canvas.Layers.Any(p => p.Shapes.Any());
+            return new(canvas, imageSource, $"{index + 1}ページ", hasShapes, PaperSize.A3);
         }
 
         private void SelectPreview(SelectionChangedEventArgs e)

@@ -156,9 +156,9 @@ namespace Gui.ViewModels
 
 			var aCameras = Cameras.Select(p => new PhotoLedgerSource.Camera(p.CameraName, p.PhotoFolderPath));
 			var selectedPhotos = Photos.ToList().AsReadOnly();
-			// FirstOrDefault returns null when nothing is checked, so this dereference then throws
-			// before any dialog appears.
-			var ledgerType = CheckBoxes.FirstOrDefault(p => p.IsChecked).LedgerType;
+			// With nothing checked there is no ledger to write.
+			var ledgerType = CheckBoxes.FirstOrDefault(p => p.IsChecked)?.LedgerType;
+			if (ledgerType is null) { return; }
 			var notFoundPhotos = PhotoLedgerSource.SetPhotos(aCameras, selectedPhotos, ledgerType);
 			if (notFoundPhotos.Any())
 			{
@@ -230,7 +230,7 @@ namespace Gui.ViewModels
 			{
 				_dialogService.ShowOK($"写真台帳への変換に失敗しました\n{ex.Message}", "エラー");
 				_logger.Error(ex, "写真台帳への変換に失敗しました");
-				_analytics.TrackEvent(TrackingEvent.ReportConversion_FAIL, (TrackingCategory.Cause.ToString(), "Exception"));
+				_analytics.TrackEvent(TrackingEvent.PhotoLedger_FAIL, (TrackingCategory.Cause.ToString(), "Exception"));
 				_crashes.TrackError(ex);
 			}
 			finally
