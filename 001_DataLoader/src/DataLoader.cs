@@ -105,11 +105,11 @@ namespace DataLoader
             string targetId = null;
             CanvasObject sortKeyCanvas = null;
 
-            var minimalPassed = canvasObjects.Where(canvasObject => canvasObject.Property != null);
+            var withProperty = canvasObjects.Where(canvasObject => canvasObject.Property != null);
 
             do
             {
-                sortKeyCanvas = minimalPassed.FirstOrDefault(canvasObject => canvasObject.Property.PrevId == targetId);
+                sortKeyCanvas = withProperty.FirstOrDefault(canvasObject => canvasObject.Property.PrevId == targetId);
                 targetId = sortKeyCanvas?.Id;
                 if (sortKeyCanvas != null) result.Add(sortKeyCanvas);
             } while (sortKeyCanvas != null);

@@ -49,7 +49,7 @@ namespace DataLoader.Entities
 		{
 			// Lazy: each photo number yields one Photo with its own Issue, built only when the
 			// result is enumerated. An issue with no photo numbers yields an empty sequence.
-			return PhotoNumbers.Select(p => p.ToPhoto(ToIssue(photoLocationNumber)));
+			return PhotoNumbers.Select(photoNumber => photoNumber.ToPhoto(ToIssue(photoLocationNumber)));
 
 			Issue ToIssue(int photoLocationNumber)
 			{
@@ -60,7 +60,7 @@ namespace DataLoader.Entities
 					Area.ToClassifiableValue(),
 					Room.ToClassifiableValue(),
 					Part.ToClassifiableValue(),
-					Damages?.Select(p => p.ToClassifiableValue()).Where(p => p != null).ToList().AsReadOnly()
+					Damages?.Select(damage => damage.ToClassifiableValue()).Where(damage => damage != null).ToList().AsReadOnly()
 						);
 			}
 		}

@@ -33,11 +33,11 @@ namespace DataLoader.Entities
 			if(!Number.HasValue) return new List<Photo>().AsReadOnly();
 
 			List<Photo> photos = new List<Photo>();
-			foreach(IssueObject p in Issues)
+			foreach(IssueObject issue in Issues)
 			{
 				// AddRange enumerates each lazy sequence at once, so photos follow issue order,
 				// then photo-number order.
-				photos.AddRange(p.ToPhotos((int) Number));
+				photos.AddRange(issue.ToPhotos((int) Number));
 			}
 			return photos.AsReadOnly();
 		}

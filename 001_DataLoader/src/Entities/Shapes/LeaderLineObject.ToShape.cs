@@ -42,7 +42,7 @@ namespace DataLoader.Entities.Shapes
             var lineDrawProperty = arrowShape.DrawProperty;
             // The outline is opaque white and 10 wide with no arrowheads, keeping the arrow's cap,
             // fill mode and dash pattern.
-            var whiteLineColor = new DrawProperty(new Color(255, 255, 255, 1F),
+            var whiteLineDrawProperty = new DrawProperty(new Color(255, 255, 255, 1F),
                                                   10F,
                                                   lineDrawProperty.LineCap,
                                                   lineDrawProperty.FillMode,
@@ -53,15 +53,14 @@ namespace DataLoader.Entities.Shapes
             // trace the arrow's path.
             var lineShape = new Shape(lineId: Guid.NewGuid().ToString("N"),
                                       elements: arrowShape.PathElements.Copy().ToArray(),
-                                      drawProperty: whiteLineColor,
+                                      drawProperty: whiteLineDrawProperty,
                                       origin: arrowShape.Origin,
                                       shapeType: arrowShape.ShapeType,
                                       photos: arrowShape.Photos);
             // The outline is listed before the arrow so it sits behind it.
             var group = new GroupedShape(groupId: Guid.NewGuid().ToString("N"),
                                          shapes: new List<IShape>() { lineShape, arrowShape }.AsReadOnly());
-            global::DataLoader.Entities.Shapes.TextShapeObject obj = TextShapeObject;
-            var textShape = obj.ToShape();
+            var textShape = TextShapeObject.ToShape();
             textShape.Move(arrowShape.Origin);
             return (group, textShape);
         }

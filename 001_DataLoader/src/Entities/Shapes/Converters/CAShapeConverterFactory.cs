@@ -8,7 +8,7 @@ namespace DataLoader.Entities.Shapes.Converters
         {
             // Only dimension lines get the joint-circle converter; every other type shares the
             // default path conversion.
-            return type == ShapeType.DimensionShape ? (ICAShapeConverter) new DimensionShapeConverter(type) : new DefaultCAShapeConverter(type);
+            return type == ShapeType.DimensionShape ? new DimensionShapeConverter(type) : new DefaultCAShapeConverter(type);
         }
     }
 }

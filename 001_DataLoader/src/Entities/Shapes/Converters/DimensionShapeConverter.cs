@@ -24,8 +24,8 @@ namespace DataLoader.Entities.Shapes.Converters
         {
             // The line itself goes through the default conversion; the circles are appended after
             // it, so the line shapes come first.
-            var dimension = new DefaultCAShapeConverter(type);
-            var baseShapes = dimension.Convert(shapeObject, option);
+            var defaultConverter = new DefaultCAShapeConverter(type);
+            var baseShapes = defaultConverter.Convert(shapeObject, option);
             var circles = CreateJointCircleShapes(shapeObject);
             return baseShapes.Concat(circles);
         }
@@ -38,10 +38,10 @@ namespace DataLoader.Entities.Shapes.Converters
 
             // Assumes at least three path elements, with joints at the first points of elements 1
             // and 2; shorter paths throw.
-            var startSTartPoint = elements[1].Points.First();
+            var startStartPoint = elements[1].Points.First();
             var endStartPoint = elements[2].Points.First();
 
-            var shape1 = CreateCircleShape(startSTartPoint, shapeObject.DrawProperty);
+            var shape1 = CreateCircleShape(startStartPoint, shapeObject.DrawProperty);
             var shape2 = CreateCircleShape(endStartPoint, shapeObject.DrawProperty);
             return new List<IShape> { shape1, shape2 };
         }
