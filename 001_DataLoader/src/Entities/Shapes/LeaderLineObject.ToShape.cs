@@ -43,12 +43,12 @@ namespace DataLoader.Entities.Shapes
             // The outline is opaque white and 10 wide with no arrowheads, keeping the arrow's cap,
             // fill mode and dash pattern.
             var whiteLineDrawProperty = new DrawProperty(new Color(255, 255, 255, 1F),
-                                                  10F,
-                                                  lineDrawProperty.LineCap,
-                                                  lineDrawProperty.FillMode,
-                                                  lineDrawProperty.LineDashPattern,
-                                                  ArrowHeadStyle.None,
-                                                  ArrowHeadWidth.Narrow);
+                                                         10F,
+                                                         lineDrawProperty.LineCap,
+                                                         lineDrawProperty.FillMode,
+                                                         lineDrawProperty.LineDashPattern,
+                                                         ArrowHeadStyle.None,
+                                                         ArrowHeadWidth.Narrow);
             // Copying the path elements gives the outline its own list; the shared origin makes it
             // trace the arrow's path.
             var lineShape = new Shape(lineId: Guid.NewGuid().ToString("N"),
