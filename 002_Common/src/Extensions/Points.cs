@@ -16,7 +16,7 @@ namespace Common.Extensions
             // Null or empty input gives an empty path.
             if (points == null || points.Count == 0) return result.ToArray();
             result.Add(new Utilities.PathElement(Utilities.PathElement.PathType.Move, points[0]));
-            if (points == null || 3 > points.Count)
+            if (3 > points.Count)
             {
                 // With fewer than three points it draws plain straight lines.
                 for (var i = 1; i < points.Count; i++)
@@ -30,10 +30,8 @@ namespace Common.Extensions
             result.Add(new Utilities.PathElement(Utilities.PathElement.PathType.Line, points[1].Middle(points[0])));
             for (var i = 2; i < points.Count; i++)
             {
-                var origin = points[i - 2];
                 var control = points[i - 1];
                 var end = points[i];
-                var start = origin.Middle(control);
                 var tail = control.Middle(end);
                 result.Add(new Utilities.PathElement(Utilities.PathElement.PathType.QuadraticCurve, tail, control));
             }
