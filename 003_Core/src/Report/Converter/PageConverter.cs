@@ -62,8 +62,8 @@ namespace Core.Report.Converter
 
             if (page.Canvas.IsValidDrawing())
             {
-                var drowingWriter = new DrawingWriter(document, page.Canvas, coordinateService, new SaveImageService());
-                drowingWriter.Write();
+                var drawingWriter = new DrawingWriter(document, page.Canvas, coordinateService, new SaveImageService());
+                drawingWriter.Write();
             }
 
             ShapeWriterFactory shapeWriterFactory = new ShapeWriterFactory(document, coordinateService);
@@ -105,7 +105,7 @@ namespace Core.Report.Converter
 
         private void PutError(PageConversionResult result, IShape shape, Page page, Exception ex)
         {
-            var exp = ex.MostInnerOne();
+            var innermostException = ex.MostInnerOne();
             result.AddException(ex);
 
             var size = page.Canvas.CanvasSize.Size;
@@ -115,7 +115,7 @@ namespace Core.Report.Converter
             var posX = (shape.Origin.X / size.Width).ToString("F2");
             var posY = (shape.Origin.Y / size.Height).ToString("F2");
 
-            result.AddMessage($"種別:{CommonAttribute.GetStringValue(shape.ShapeType)}, ページ:{page.PageNo}" + $", 位置:{posX} {posY}" + $", エラー:{exp.Message ?? "-"}");
+            result.AddMessage($"種別:{CommonAttribute.GetStringValue(shape.ShapeType)}, ページ:{page.PageNo}" + $", 位置:{posX} {posY}" + $", エラー:{innermostException.Message ?? "-"}");
         }
     }
 }

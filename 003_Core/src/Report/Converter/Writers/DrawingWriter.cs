@@ -36,7 +36,7 @@ namespace Core.Report.Converter.Writers
             // The picture is saved with the document, so the temp file is no longer needed.
             File.Delete(tempImageFilePath);
             // Turning off the line grid stops the image line from being forced to grid height.
-            drawingImage.Range.ParagraphFormat.DisableLineHeightGrid = -1;
+            drawingImage.Range.ParagraphFormat.DisableLineHeightGrid = (int)MsoTriState.msoTrue;
             // The size comes from the canvas image and is changed into Word units.
             var size = coordinateService.Convert(canvas.ImageSize.Size);
             drawingImage.Width = size.Width;

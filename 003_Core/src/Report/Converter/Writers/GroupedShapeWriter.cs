@@ -41,9 +41,7 @@ namespace Core.Report.Converter.Writers
             }
 
             // The names of the written member shapes are used to group them into one Word shape.
-            var result = document.Group(shapeNames);
-
-            return result;
+            return document.Group(shapeNames);
         }
     }
 

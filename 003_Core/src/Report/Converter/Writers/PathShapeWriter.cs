@@ -87,9 +87,9 @@ namespace Core.Report.Converter.Writers
         private Shape AddLineShape(Common.FieldBook.Shapes.Shape shape)
         {
             var points = shape.PathElements.Points(true);
-            var sP = coordinateService.Convert(points.First());
-            var eP = coordinateService.Convert(points.Last());
-            return document.Shapes.AddLine(sP.X, sP.Y, eP.X, eP.Y);
+            var startPoint = coordinateService.Convert(points.First());
+            var endPoint = coordinateService.Convert(points.Last());
+            return document.Shapes.AddLine(startPoint.X, startPoint.Y, endPoint.X, endPoint.Y);
         }
 
         private void ApplyDrawProperty(Shape wordShape, IShapeDrawProperty drawProperty)

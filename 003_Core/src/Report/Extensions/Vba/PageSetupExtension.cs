@@ -12,10 +12,10 @@ namespace Core.Report.Extensions.Vba
         /// </summary>
         public static Rectangle EditingArea(this Word.PageSetup pageSetup)
         {
-            var origin = new Point((double)pageSetup.LeftMargin, (double)pageSetup.TopMargin);
+            var origin = new Point(pageSetup.LeftMargin, pageSetup.TopMargin);
             var size = new Size(
-                (double)(pageSetup.PageWidth - pageSetup.LeftMargin - pageSetup.RightMargin),
-                (double)(pageSetup.PageHeight - pageSetup.TopMargin - pageSetup.BottomMargin));
+                pageSetup.PageWidth - pageSetup.LeftMargin - pageSetup.RightMargin,
+                pageSetup.PageHeight - pageSetup.TopMargin - pageSetup.BottomMargin);
             return new Rectangle(origin, size);
         }
     }

@@ -35,9 +35,9 @@ namespace Core.Report.Extensions.Vba
 
                 // Shapes.Range takes an object array, so the names are boxed first.
                 var target = names.OfType<object>().ToArray();
-                var targetSP = document.Shapes.Range(target);
-                targetSP.Select();
-                return targetSP.Group();
+                var targetShapes = document.Shapes.Range(target);
+                targetShapes.Select();
+                return targetShapes.Group();
             }
             catch (System.Exception)
             {
@@ -70,9 +70,9 @@ namespace Core.Report.Extensions.Vba
             try
             {
                 document.Application.Visible = true;
-                var targetSP = document.Shapes[name];
-                targetSP.Select();
-                return targetSP.Ungroup();
+                var targetShape = document.Shapes[name];
+                targetShape.Select();
+                return targetShape.Ungroup();
             }
             catch (System.Exception)
             {
