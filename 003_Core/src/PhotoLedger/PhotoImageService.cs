@@ -15,7 +15,7 @@ namespace Core.PhotoLedger
         public bool Resize(string filePath, string destPath, float width, float height, ResizingCondition cond)
         {
             using var image = Image.FromFile(filePath);
-            var (newWidth, newHeight) = getResizingSize(image, width, height, cond);
+            var (newWidth, newHeight) = GetResizingSize(image, width, height, cond);
 
             // The width test runs only when AllowSizeIncreased is not set; AspectFixed alone never
             // enlarges the image anyway.
@@ -28,7 +28,7 @@ namespace Core.PhotoLedger
 
             return true;
 
-            (float newWidth, float newHeight) getResizingSize(Image image, float width, float height, ResizingCondition cond)
+            (float newWidth, float newHeight) GetResizingSize(Image image, float width, float height, ResizingCondition cond)
             {
                 // Only the plain AspectFixed value scales, so a combined flag value keeps the
                 // original size.
@@ -38,7 +38,7 @@ namespace Core.PhotoLedger
                     {
                         // Fits the image inside the box, e.g. 4000x3000 into 800x800 gives ratio
                         // 0.2 and 800x600.
-                        var ratio = Math.Min((float)width / image.Width, (float)height / image.Height);
+                        var ratio = Math.Min(width / image.Width, height / image.Height);
                         return (ratio * image.Width, ratio * image.Height);
                     }
                 }

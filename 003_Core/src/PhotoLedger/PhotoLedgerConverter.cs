@@ -16,7 +16,7 @@ namespace Core.PhotoLedger
     public class PhotoLedgerConverter : IPhotoLedgerConverter
     {
         readonly IPhotoImageService imgService;
-       Option option;
+        Option option;
 
         public PhotoLedgerConverter(IPhotoImageService imgService, Option option)
         {

@@ -4,7 +4,7 @@ using System;
 namespace Core.Shared
 {
     /// <summary>
-    /// 照片台账类型
+    /// 写真台帳の種類
     /// </summary>
     public class PhotoLedgerType : IEquatable<PhotoLedgerType>
     {
@@ -23,7 +23,7 @@ namespace Core.Shared
         }
 
         /// <summary>
-        /// 是否是全景
+        /// 全景かどうか
         /// </summary>
         public bool IsFullView
         {
@@ -34,7 +34,7 @@ namespace Core.Shared
         }
 
         public bool Equals(PhotoLedgerType other) => !(other is null) && Name == other.Name;
-        public override bool Equals(object obj) => (obj is PhotoLedgerType) ? Name == ((PhotoLedgerType)obj).Name : false;
+        public override bool Equals(object obj) => obj is PhotoLedgerType other ? Name == other.Name : false;
         /// <summary>
         /// Hashes by Name alone, matching Equals, so same-named types act as one dictionary or set
         /// key.

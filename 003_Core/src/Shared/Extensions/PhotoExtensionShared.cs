@@ -18,11 +18,11 @@ namespace Core.Shared.Extensions
 			return new PhotoLedgerType(photo.Issue.Inspection.Value);
 		}
 
-		public static IEnumerable<Photo> OrderByLedgerType(this IEnumerable<Photo> photo)
+		public static IEnumerable<Photo> OrderByLedgerType(this IEnumerable<Photo> photos)
 		{
 			// False sorts before true, so the full view ledger comes first and the rest follow by
 			// name.
-			return photo.OrderBy(p => !p.PhotoLedgerType().IsFullView).ThenBy(p => p.PhotoLedgerType().Name);
+			return photos.OrderBy(p => !p.PhotoLedgerType().IsFullView).ThenBy(p => p.PhotoLedgerType().Name);
 		}
 		
 		internal static bool SetPhotoPaths(this Photo photo, IEnumerable<PhotoLedgerSource.ICamera> cameras)
