@@ -15,10 +15,10 @@ namespace Gui.Extensions
 		{
 			var layerNameList = new List<string>();
 
-			foreach (var p in pages)
+			foreach (var page in pages)
 			{
-				var targets = p.ConvertLayerIds;
-				var names = p.Canvas.Layers.Where(page => targets.Contains(page.Id) == isConvertTarget).Select(p => p.Name);
+				var targets = page.ConvertLayerIds;
+				var names = page.Canvas.Layers.Where(layer => targets.Contains(layer.Id) == isConvertTarget).Select(layer => layer.Name);
 				layerNameList.AddRange(names);
 			}
 			return layerNameList.Distinct();

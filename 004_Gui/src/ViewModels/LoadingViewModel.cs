@@ -12,7 +12,7 @@ namespace Gui.ViewModels
         {
             // Truncated percentage, e.g. 3 of 8 gives 37. A zero total shows 0 instead of
             // dividing.
-            get => totalCount == 0 ? 0 : (int)((float)value / (float)totalCount * 100f);
+            get => totalCount == 0 ? 0 : (int)((float)value / totalCount * 100f);
         }
 
         public LoadingViewModel(IEventAggregator ea)

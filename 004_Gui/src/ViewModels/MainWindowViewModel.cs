@@ -27,7 +27,7 @@ using Prism.Mvvm;
 using Prism.Services.Dialogs;
 using Canvas = Common.FieldBook.Canvas;
 using Page = Core.Report.Models.Page;
-using ClipboardCanvas = System.Windows.Forms.Clipboard;
+using FormsClipboard = System.Windows.Forms.Clipboard;
 
 namespace Gui.ViewModels
 {
@@ -253,8 +253,8 @@ namespace Gui.ViewModels
                 ConversionResult entireResult = await Task.Run(() =>
                 {
                     var converter = new FieldBookConverter();
-                    var pages = new ReportSource(targetPages);
-                    return converter.Convert2Word(wordPath, pages, PhotoLedgerViewModel.PhotoLedgers, this);
+                    var reportSource = new ReportSource(targetPages);
+                    return converter.Convert2Word(wordPath, reportSource, PhotoLedgerViewModel.PhotoLedgers, this);
                 });
                 switch (entireResult.Result)
                 {
@@ -293,7 +293,7 @@ namespace Gui.ViewModels
                 // This runs on every outcome, including early exceptions, so the loading state and
                 // the clipboard are reset after each conversion attempt.
                 IsLoading = false;
-                ClipboardCanvas.Clear();
+                FormsClipboard.Clear();
             }
         }
         #region IProgressNotify

@@ -154,12 +154,12 @@ namespace Gui.ViewModels
 				return;
 			}
 
-			var aCameras = Cameras.Select(p => new PhotoLedgerSource.Camera(p.CameraName, p.PhotoFolderPath));
+			var cameras = Cameras.Select(p => new PhotoLedgerSource.Camera(p.CameraName, p.PhotoFolderPath));
 			var selectedPhotos = Photos.ToList().AsReadOnly();
 			// With nothing checked there is no ledger to write.
 			var ledgerType = CheckBoxes.FirstOrDefault(p => p.IsChecked)?.LedgerType;
 			if (ledgerType is null) { return; }
-			var notFoundPhotos = PhotoLedgerSource.SetPhotos(aCameras, selectedPhotos, ledgerType);
+			var notFoundPhotos = PhotoLedgerSource.SetPhotos(cameras, selectedPhotos, ledgerType);
 			if (notFoundPhotos.Any())
 			{
 				// Joins numbers as "3, 7, 12"; Aggregate is safe here because the list is known to
@@ -216,7 +216,7 @@ namespace Gui.ViewModels
 					case ConversionResult.ResultClass.Success:
 						_logger.Info($"写真台帳への変換が完了しました。処理時間:{result.ExecutionTime}ミリ秒");
 						_analytics.TrackEvent(TrackingEvent.PhotoLedger, (TrackingCategory.PhotoLedgerType.ToString(), ledgerType.Name),
-																			(TrackingCategory.Cameras.ToString(), aCameras.Count()),
+																			(TrackingCategory.Cameras.ToString(), cameras.Count()),
 																			(TrackingCategory.Photos.ToString(), PhotoLedgerSource.Photos.Count));
 						break;
 					case ConversionResult.ResultClass.Error:
@@ -256,11 +256,11 @@ namespace Gui.ViewModels
 		{
 			get
 			{
-				var e = Previews;
+				var previews = Previews;
 
-				if (e is null) { return null; }
+				if (previews is null) { return null; }
 
-				return e.Where(p => p.IsSelected)
+				return previews.Where(p => p.IsSelected)
 						.SelectMany(p => p.Canvas.Layers)
 						.SelectMany(l => l.Shapes.OfType<IIssueRelatableShape>()
 													.Where(s => s.Photos != null)
@@ -275,11 +275,11 @@ namespace Gui.ViewModels
 		{
 			get
 			{
-				var e = Photos;
+				var photos = Photos;
 
-				if (e is null) { return null; }
+				if (photos is null) { return null; }
 
-				return e.OrderByLedgerType()
+				return photos.OrderByLedgerType()
 						.Select(p => p.PhotoLedgerType())
 						.Distinct();
 			}
