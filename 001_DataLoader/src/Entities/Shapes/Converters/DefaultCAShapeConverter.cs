@@ -26,7 +26,7 @@ namespace DataLoader.Entities.Shapes.Converters
             var drawProperty = shapeObject.DrawProperty;
             var position = NSDecoder.DecodePosition(shapeObject.Position);
             // The decoded position is narrowed to float and also offsets every decoded path point.
-            var point = new Common.Utilities.Point((float) position[0], (float) position[1]);
+            var point = new Common.Utilities.Point(position[0], position[1]);
             var photos = option.Photos;
             // Ids take the form "index:shapeId", e.g. "0:abc", "1:abc", keeping sub-shapes of one
             // record distinct.

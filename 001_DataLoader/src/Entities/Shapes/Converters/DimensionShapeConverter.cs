@@ -33,7 +33,7 @@ namespace DataLoader.Entities.Shapes.Converters
         private IEnumerable<IShape> CreateJointCircleShapes(CAShapeObject shapeObject)
         {
             var position = NSDecoder.DecodePosition(shapeObject.Position);
-            var point = new Common.Utilities.Point((float) position[0], (float) position[1]);
+            var point = new Common.Utilities.Point(position[0], position[1]);
             var elements = PathElementsDecoder.Decode(shapeObject.PathElements, point);
 
             // Assumes at least three path elements, with joints at the first points of elements 1
